@@ -6,7 +6,7 @@ namespace MIDFileConverter.Data
     /// </summary>
     public class ScoreDataList
     {
-        public uint tempo;
+        public uint tempo = 120;
         public uint channel;
         public uint program;
         public uint timebase;

@@ -55,7 +55,7 @@ namespace MIDFileConverter.IO
 
             //VSQ本データ作成
             TrackData vsqTrack = sd.getTrack(targetTrack);
-            byte[] trackName = MIDFileConverter.Util.ConvUtil.toByteArray(vsqTrack.trackName);
+            byte[] trackName = MIDFileConverter.Util.ConvUtil.toByteArray(vsqTrack.trackName) ?? new byte[0];
 
             List<Byte> body = new List<Byte>();
             storeTo(ref body, (MIDIStatus.META_EVENT.statusByte << 16) | (MetaEventConstants.SEQUENCE_OR_TRACK_NAME << 8) | (uint)trackName.Length, 4);
@@ -110,22 +110,22 @@ namespace MIDFileConverter.IO
             {
                 // A byte count of -1 makes storeTo emit a minimal-length value rather than a fixed
                 // width.
-                storeTo(ref al, headdlt + (uint)MIDIUtil.calcDeltaTime(sd.calcForVsq(tk)), -1);
+                storeTo(ref al, MIDIUtil.calcDeltaTime(headdlt + sd.calcForVsq(tk)), -1);
                 storeTo(ref al, (MIDIStatus.CONTROL_CHANGE.statusByte << 16) | (0x63 << 8) + (uint)nmsb, 3);
             }
             if (nlsb != NOVL)
             {
-                storeTo(ref al, headdlt + (uint)MIDIUtil.calcDeltaTime(sd.calcForVsq(tk)), -1);
+                storeTo(ref al, MIDIUtil.calcDeltaTime(headdlt + sd.calcForVsq(tk)), -1);
                 storeTo(ref al, (MIDIStatus.CONTROL_CHANGE.statusByte << 16) | (0x62 << 8) + (uint)nlsb, 3);
             }
             if (dmsb != NOVL)
             {
-                storeTo(ref al, headdlt + (uint)MIDIUtil.calcDeltaTime(sd.calcForVsq(tk)), -1);
+                storeTo(ref al, MIDIUtil.calcDeltaTime(headdlt + sd.calcForVsq(tk)), -1);
                 storeTo(ref al, (MIDIStatus.CONTROL_CHANGE.statusByte << 16) | (0x06 << 8) + (uint)dmsb, 3);
             }
             if (dlsb != NOVL)
             {
-                storeTo(ref al, headdlt + (uint)MIDIUtil.calcDeltaTime(sd.calcForVsq(tk)), -1);
+                storeTo(ref al, MIDIUtil.calcDeltaTime(headdlt + sd.calcForVsq(tk)), -1);
                 storeTo(ref al, (MIDIStatus.CONTROL_CHANGE.statusByte << 16) | (0x26 << 8) + dlsb, 3);
             }
         }

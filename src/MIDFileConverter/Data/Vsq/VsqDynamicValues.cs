@@ -31,7 +31,7 @@ namespace MIDFileConverter.Data.Vsq{
 
         /// <summary>
         /// Matches on the whole status byte instead of a controller number; used for events whose
-        /// 14-bit value is centred at 0x4000.
+        /// 14-bit value is centred at 8192.
         /// </summary>
         public void setNameAndType(string s, MIDIStatus midst){
             this.name = s;
@@ -61,9 +61,9 @@ namespace MIDFileConverter.Data.Vsq{
             if(!bUint){
                 for(int i=0; i<al.Count; i++){
                     DataSegment ds = (DataSegment)al[i];
-                    // Takes away the 0x4000 centre so the value is signed. Example: 0x2000 becomes
-                    // -8192 and 0x4000 becomes 0.
-                    int z = (int)(ds.getValueAsULongRev() - 0x4000);
+                    // The 14-bit value (first data byte low, second high) less its 8192 centre.
+                    // Example: bytes 0, 80 give 10240, written as 2048; 0, 0 give -8192.
+                    int z = (int)(ds.getValue(0) + ds.getValue(1) * 128) - 8192;
                     this.addString("" + (headdelta + sd.calcForVsq(ds.ticks)), z);
                 }
 
