@@ -18,6 +18,9 @@ namespace MIDFileConverter {
 
                 public FrmSelectTrack() {
                         InitializeComponent();
+                        // Font scaling may have grown the form past the designer's fixed size, which
+                        // would hide the bottom row; keep it fixed at the scaled size.
+                        this.MinimumSize = this.MaximumSize = this.Size;
                         this.Text = MIDFileConverter.Properties.Resources.DIALOG_NAME_0;
                         this.label2.Text = "";
                         this.label4.Text = "0";
@@ -209,6 +212,9 @@ namespace MIDFileConverter {
                         if ( item < 0 ) {
                                 return;
                         }
+                        // The box's text reaches the track now, as the box loses focus only after
+                        // the editor has read the lyrics.
+                        this.selectTrack( item, false );
                         item = (int)this.alInd[item];
                         MIDFileConverter.Data.TrackData td = this.sd.getTrack( item );
                         if ( !td.hasNotes() ) {
