@@ -30,7 +30,7 @@ namespace MIDFileConverter.IO {
 			if(allLen < ID_STRING_HD.Length + 4 + 2 + 2 + 2) return ERROR_BROKEN_FILE;
 			// Skips the 4-byte header length.
 			pos += ID_STRING_HD.Length + 4;
-			int smfver = subint(ref tmp, pos, 1);
+			int smfver = subint(ref tmp, pos, 2);
 			pos += 2;
 
 			score.totalBytesLength	= allLen;

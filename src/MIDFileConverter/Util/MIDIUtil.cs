@@ -115,10 +115,9 @@ namespace MIDFileConverter.Util {
                     ret += fil;
                     break;
                 }
-                // Only this byte's 7 bits are shifted before adding, so values already collected
-                // are not shifted further. Only values under 128 decode as in SMF.
-                fil = fil << 7;
-                ret += fil;
+                // A continuation byte's 7 bits join the value collected so far, and the whole
+                // is shifted up for the next byte, as in SMF.
+                ret = (ret + fil) << 7;
             }
             newPos = p;
             return ret;
