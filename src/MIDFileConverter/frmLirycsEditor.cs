@@ -694,11 +694,11 @@ namespace MIDFileConverter
 			
 			int ex1 = e.X - hoffset;
 			// Turns a y coordinate back into a pitch with the same 120-row layout used in
-			// painting. Integer division snaps it to a whole row.
-			int ey1 = 120 - (e.Y-TITLE_WIDTH)/noteHeight;
+			// painting, one row up as the bars are. Integer division snaps it to a whole row.
+			int ey1 = 120 - (e.Y-TITLE_WIDTH)/noteHeight - 1;
 
 			int ex2 = this.dstate.lastX - hoffset;
-			int ey2 = 120 - (this.dstate.lastY-TITLE_WIDTH)/noteHeight;
+			int ey2 = 120 - (this.dstate.lastY-TITLE_WIDTH)/noteHeight - 1;
 
 			int stt;
 			// Swaps the ends so that ex1 <= ex2 whichever way the drag went. The overlap test
@@ -800,8 +800,8 @@ namespace MIDFileConverter
 			// The note's x is shifted by the header in screen units to compare it with the camera.
 			int tickr = (int)( sn.tick + freewayScreen1.DrawContext.convertToScreenPointX( headWidth ) );
 
-			int vstart_x = freewayScreen1.DrawContext.convertToLogicalPointY( freewayScreen1.DrawContext.camX );
-			int vend_x   = freewayScreen1.DrawContext.convertToLogicalPointY( freewayScreen1.DrawContext.camW );
+			int vstart_x = freewayScreen1.DrawContext.convertToLogicalPointX( freewayScreen1.DrawContext.camX );
+			int vend_x   = freewayScreen1.DrawContext.convertToLogicalPointX( freewayScreen1.DrawContext.camW );
 
 			// Scrolls only when the note lies outside the visible span, and then centres it.
 			if ( vstart_x > tickr
