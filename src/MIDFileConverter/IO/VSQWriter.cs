@@ -31,7 +31,8 @@ namespace MIDFileConverter.IO
             storeTo(ref master, 6, 4);
             storeTo(ref master, (uint)sd.smfver, 2);
             storeTo(ref master, 2, 2); //trackNum
-            storeTo(ref master, sd.timebase, 2);
+            // Every tick below is rescaled to 480 a beat (calcForVsq), so the header says 480.
+            storeTo(ref master, VsqMaster.MEASBEATS, 2);
 
             //Master Track 作成
             storeTo(ref master, 0x4D54726BU, 4);
