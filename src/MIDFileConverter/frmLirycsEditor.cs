@@ -213,7 +213,7 @@ namespace MIDFileConverter
 				MIDFileConverter.Data.TrackData td = sd.getTrack( i );
 				if ( td.hasNotes() )
 				{
-					this.comboBox1.Items.Add( td.trackName );
+					this.comboBox1.Items.Add( td.trackName ?? Properties.Resources.MSG_WARN_NO_NAME );
 					this.alIds.Add( i );
 				}
 			}
