@@ -1,0 +1,83 @@
+using System.Drawing;
+using System.Windows.Forms;
+using MIDFileConverter.Data;
+using MIDFileConverter.IO;
+using Xunit;
+
+namespace MIDFileConverter.Tests
+{
+    public class ReadTests
+    {
+        static readonly byte[] Song = Smf.File(1, 480,
+            new[] { (0u, new byte[] { 0xFF, 0x51, 3, 0x07, 0xA1, 0x20 }), (0u, new byte[] { 0xFF, 0x58, 4, 3, 2, 24, 8 }) },
+            new[] {
+                (0u, new byte[] { 0xFF, 0x03, 6, (byte)'M', (byte)'e', (byte)'l', (byte)'o', (byte)'d', (byte)'y' }),
+                (0u, new byte[] { 0xB0, 11, 100 }),
+                (0u, new byte[] { 0x90, 60, 100 }), (480u, new byte[] { 0x80, 60, 0 }),
+                // A note-on with velocity 0 ends a note; a rest of 20000 ticks takes a 3-byte delta.
+                (0u, new byte[] { 0x90, 62, 90 }), (240u, new byte[] { 0x90, 62, 0 }),
+                (20000u, new byte[] { 0x90, 64, 80 }), (480u, new byte[] { 0x80, 64, 0 }) });
+
+        static string Dump(string fn, out Color color)
+        {
+            using (var f = new Form1())
+            {
+                Smf.Call(f, "readMidFile", fn);
+                TextBox tb = Smf.Field<TextBox>(f, "textBox1");
+                color = tb.ForeColor;
+                return tb.Text;
+            }
+        }
+
+        [Fact]
+        public void OpenMidiFileDumpsHeaderNotesAndEvents()
+        {
+            string text = Dump(Smf.Save("mid", Song), out Color color);
+            Assert.Contains("SMFVer: 1\r\nTimebase: 480\r\nCountOfTracks: 2\r\nTempo: 120\r\n", text);
+            Assert.Contains("Beats: 3/4 (clock/beats=24, 32inBeat=8)", text);
+            Assert.Contains("Track Name: Melody", text);
+            Assert.Contains("track:1 tick:0 duration:480 note:60(C5) velocity = 100", text);
+            Assert.Contains("track:1 tick:480 duration:240 note:62(D5) velocity = 90", text);
+            Assert.Contains("track:1 tick:20720 duration:480 note:64(E5) velocity = 80", text);
+            Assert.Contains("track:1 tick:0 - B0 CC#0B (CC_EXPRESSION_MSB) value(len:2)=[0]100 [1]0  (Dynamics)", text);
+            Assert.NotEqual(Color.Red, color);
+
+            Dump(Smf.Save("mid", Smf.File(0, 480, new[] { (0u, new byte[] { 0xB0, 7, 100 }) })), out color);
+            Assert.Equal(Color.Red, color);
+        }
+
+        [Fact]
+        public void OpenFscFileDumpsItsNotes()
+        {
+            string text = Dump(Smf.Save("fsc", Smf.Fsc(96, (0, 96, 60, 100), (96, 192, 67, 90))), out Color color);
+            Assert.Contains("SMFVer: * not smf *\r\nTimebase: 96\r\nCountOfTracks: 1\r\nTempo: 120\r\nBeats: 4/4", text);
+            Assert.Contains("Track Name: FSCTrack1", text);
+            // Each note ends one tick before start + length.
+            Assert.Contains("track:0 tick:0 duration:95 note:60(C5) velocity = 100", text);
+            Assert.Contains("track:0 tick:96 duration:191 note:67(G5) velocity = 90", text);
+            Assert.NotEqual(Color.Red, color);
+        }
+
+        [Fact]
+        public void SmfReaderRefusesOtherAndBrokenFiles()
+        {
+            var r = new SMFReader();
+            using (var fs = new MemoryFile(Smf.Fsc(96))) Assert.Equal(ScoreFileReader.ERROR_NOT_MY_FILE, r.readAll(fs));
+            byte[] cut = new byte[Song.Length - 4];
+            System.Array.Copy(Song, cut, cut.Length);
+            using (var fs = new MemoryFile(cut)) Assert.Equal(ScoreFileReader.ERROR_BROKEN_FILE, new SMFReader().readAll(fs));
+        }
+
+        [Fact]
+        public void RepeatedNoteOnBeforeNoteOffDropsTheFirst()
+        {
+            ScoreDataList sd = Smf.Read<SMFReader>(Smf.File(0, 480, new[] {
+                (0u, new byte[] { 0x90, 60, 100 }), (100u, new byte[] { 0x90, 60, 90 }), (100u, new byte[] { 0x80, 60, 0 }),
+                (100u, new byte[] { 0x80, 60, 0 }) })).getScore();
+            var notes = sd.getTrack(0).getNotes();
+            Assert.Single(notes);
+            Assert.Equal(100u, ((SimpleNote)notes[0]).tick);
+            Assert.Equal(100u, ((SimpleNote)notes[0]).duration);
+        }
+    }
+}
