@@ -69,15 +69,22 @@ namespace MIDFileConverter.Tests
         }
 
         [Fact]
-        public void RepeatedNoteOnBeforeNoteOffDropsTheFirst()
+        public void NotesPairOnAndOffOfOnePitch()
         {
-            ScoreDataList sd = Smf.Read<SMFReader>(Smf.File(0, 480, new[] {
+            // A second note-on before the note-off replaces the pending note.
+            var notes = Smf.Read<SMFReader>(Smf.File(0, 480, new[] {
                 (0u, new byte[] { 0x90, 60, 100 }), (100u, new byte[] { 0x90, 60, 90 }), (100u, new byte[] { 0x80, 60, 0 }),
-                (100u, new byte[] { 0x80, 60, 0 }) })).getScore();
-            var notes = sd.getTrack(0).getNotes();
+                (100u, new byte[] { 0x80, 60, 0 }) })).getScore().getTrack(0).getNotes();
             Assert.Single(notes);
             Assert.Equal(100u, ((SimpleNote)notes[0]).tick);
             Assert.Equal(100u, ((SimpleNote)notes[0]).duration);
+
+            // Back-to-back notes of one pitch, each ending at the tick the next one starts.
+            var repeated = new (uint, byte[])[80];
+            for (int i = 0; i < 40; i++) { repeated[2 * i] = (0u, new byte[] { 0x90, 60, 100 }); repeated[2 * i + 1] = (480u, new byte[] { 0x80, 60, 0 }); }
+            notes = Smf.Read<SMFReader>(Smf.File(0, 480, repeated)).getScore().getTrack(0).getNotes();
+            Assert.Equal(40, notes.Count);
+            Assert.All(notes.ToArray(), n => Assert.Equal(480u, ((SimpleNote)n).duration));
         }
     }
 }

@@ -100,7 +100,16 @@ namespace MIDFileConverter.Data{
 		int IComparer.Compare(object x , object y) {
 			DataSegment dsx = (DataSegment)x;
 			DataSegment dsy = (DataSegment)y;
+			// The sort is not stable: at one tick a note's end goes before the next note's start,
+			// or back-to-back notes of one pitch lose their pairing.
+			if (dsx.ticks == dsy.ticks) {
+				return starts(dsx) - starts(dsy);
+			}
 			return (int)(dsx.ticks - dsy.ticks);
+		}
+
+		static int starts( DataSegment ds ) {
+			return (ds.status == MIDIStatus.NOTE_ON && ds.getValue(1) > 0) ? 1 : 0;
 		}
 	}
 
