@@ -54,7 +54,6 @@ namespace MIDFileConverter.Data{
 		}
 
 		public void setText( string s ) {
-			alKana.Clear();
 			setText(0 , s);
 		}
 
