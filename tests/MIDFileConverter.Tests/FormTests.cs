@@ -25,10 +25,15 @@ namespace MIDFileConverter.Tests
         public void PianoRollWheelMenuZoomAndGrab()
         {
             var main = new Form1();
-            Smf.Call(main, "readMidFile", Smf.Save("mid", Smf.File(0, 480, new[] { (0u, new byte[] { 0x90, 60, 100 }), (480u, new byte[] { 0x80, 60, 0 }) })));
+            Smf.Call(main, "readMidFile", Smf.Save("mid", Smf.File(0, 480, new[] { (0u, new byte[] { 0x90, 60, 100 }), (480u, new byte[] { 0x80, 60, 0 }),
+                (4320u, new byte[] { 0x90, 62, 100 }), (480u, new byte[] { 0x80, 62, 0 }) })));
             Smf.WhileShown<FrmLirycsEditor>(() => Smf.Call(main, "Form1_KeyDown", null, new KeyEventArgs(Keys.I | Keys.Control)), ed =>
             {
                 var roll = Smf.Field<ElmeRel.FreewayScreen>(ed, "freewayScreen1");
+                // Ctrl+End makes the last note current; it is in view already, so the view stays.
+                Smf.Call(ed, "textBox1_KeyUp", null, new KeyEventArgs(Keys.End | Keys.Control));
+                Assert.Equal(0, roll.DrawContext.camX);
+
                 Smf.Call(roll, "FreewayScreen_KeyPress", roll, new KeyPressEventArgs('w'));
                 var menu = Smf.Field<ContextMenuStrip>(roll, "contextMenuStrip1");
                 Assert.True(menu.Visible);
