@@ -56,7 +56,7 @@ namespace MIDFileConverter.Tests
         [Fact]
         public void LyricsTypedInTheTrackDialogReachTheVsqHeader()
         {
-            ScoreDataList sd = Smf.Open("mid", ThreeNotes, out _);
+            ScoreDataList sd = Smf.Open("mid", ThreeNotes, out _, out _);
             var dlg = new FrmSelectTrack();
             int picked = -1;
             dlg.trackSelectedEventHandle += s => picked = s.selectedIndex;
@@ -75,7 +75,7 @@ namespace MIDFileConverter.Tests
         [Fact]
         public void LyricsEditorEditsFromTheCurrentNoteAndHandsTheLyricsBack()
         {
-            ScoreDataList sd = Smf.Open("mid", ThreeNotes, out _);
+            ScoreDataList sd = Smf.Open("mid", ThreeNotes, out _, out _);
             var dlg = new FrmSelectTrack();
             dlg.setTrackList(sd);
             Smf.Field<CheckBox>(dlg, "checkBox1").Checked = true;

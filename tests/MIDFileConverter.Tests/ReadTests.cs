@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Windows.Forms;
 using MIDFileConverter.Data;
 using MIDFileConverter.IO;
 using Xunit;
@@ -18,21 +17,10 @@ namespace MIDFileConverter.Tests
                 (0u, new byte[] { 0x90, 62, 90 }), (240u, new byte[] { 0x90, 62, 0 }),
                 (20000u, new byte[] { 0x90, 64, 80 }), (480u, new byte[] { 0x80, 64, 0 }) });
 
-        static string Dump(string fn, out Color color)
-        {
-            using (var f = new Form1())
-            {
-                Smf.Call(f, "readMidFile", fn);
-                TextBox tb = Smf.Field<TextBox>(f, "textBox1");
-                color = tb.ForeColor;
-                return tb.Text;
-            }
-        }
-
         [Fact]
         public void OpenMidiFileDumpsHeaderNotesAndEvents()
         {
-            string text = Dump(Smf.Save("mid", Song), out Color color);
+            Smf.Open("mid", Song, out string text, out Color color);
             Assert.Contains("SMFVer: 1\r\nTimebase: 480\r\nCountOfTracks: 2\r\nTempo: 120\r\n", text);
             Assert.Contains("Beats: 3/4 (clock/beats=24, 32inBeat=8)", text);
             Assert.Contains("Track Name: Melody", text);
@@ -42,14 +30,14 @@ namespace MIDFileConverter.Tests
             Assert.Contains("track:1 tick:0 - B0 CC#0B (CC_EXPRESSION_MSB) value(len:2)=[0]100 [1]0  (Dynamics)", text);
             Assert.NotEqual(Color.Red, color);
 
-            Dump(Smf.Save("mid", Smf.File(0, 480, new[] { (0u, new byte[] { 0xB0, 7, 100 }) })), out color);
+            Smf.Open("mid", Smf.File(0, 480, new[] { (0u, new byte[] { 0xB0, 7, 100 }) }), out _, out color);
             Assert.Equal(Color.Red, color);
         }
 
         [Fact]
         public void OpenFscFileDumpsItsNotes()
         {
-            string text = Dump(Smf.Save("fsc", Smf.Fsc(96, (0, 96, 60, 100), (96, 192, 67, 90))), out Color color);
+            Smf.Open("fsc", Smf.Fsc(96, (0, 96, 60, 100), (96, 192, 67, 90)), out string text, out Color color);
             Assert.Contains("SMFVer: * not smf *\r\nTimebase: 96\r\nCountOfTracks: 1\r\nTempo: 120\r\nBeats: 4/4", text);
             Assert.Contains("Track Name: FSCTrack1", text);
             // Each note ends one tick before start + length.

@@ -35,7 +35,7 @@ namespace MIDFileConverter.Tests
             ScoreDataList sd = Smf.Open("mid", Smf.File(1, 96,
                 new[] { (0u, new byte[] { 0xB0, 7, 100 }) },
                 new[] { (0u, new byte[] { 0xE0, 0, 80 }), (0u, new byte[] { 0xB0, 11, 100 }), (0u, new byte[] { 0x90, 64, 100 }),
-                    (96u, new byte[] { 0x80, 64, 0 }), (0u, new byte[] { 0x90, 65, 100 }), (96u, new byte[] { 0x80, 65, 0 }) }), out _);
+                    (96u, new byte[] { 0x80, 64, 0 }), (0u, new byte[] { 0x90, 65, 100 }), (96u, new byte[] { 0x80, 65, 0 }) }), out _, out _);
 
             var dlg = new FrmSelectTrack();
             int picked = -1;

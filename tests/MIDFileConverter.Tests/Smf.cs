@@ -70,12 +70,14 @@ namespace MIDFileConverter.Tests
         }
 
         /// <summary>Opens the file in the main window, as File > open does, and returns the score.</summary>
-        public static Data.ScoreDataList Open(string ext, byte[] data, out string dump)
+        public static Data.ScoreDataList Open(string ext, byte[] data, out string dump, out System.Drawing.Color color)
         {
             using (var f = new Form1())
             {
                 Call(f, "readMidFile", Save(ext, data));
-                dump = Field<System.Windows.Forms.TextBox>(f, "textBox1").Text;
+                var box = Field<System.Windows.Forms.TextBox>(f, "textBox1");
+                dump = box.Text;
+                color = box.ForeColor;
                 return Field<IO.ScoreFileReader>(f, "sr").getScore();
             }
         }
