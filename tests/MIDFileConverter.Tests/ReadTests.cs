@@ -35,6 +35,28 @@ namespace MIDFileConverter.Tests
         }
 
         [Fact]
+        public void OpenMidiFileWithSysExRunningStatusAndLongMeta()
+        {
+            // The GM reset SysEx, a track name of 200 bytes (length 81 48), and running status:
+            // the events after the first note-on have no status byte, each note ends by velocity 0.
+            var name = new byte[204];
+            name[0] = 0xFF; name[1] = 0x03; name[2] = 0x81; name[3] = 0x48;
+            for (int i = 4; i < name.Length; i++) name[i] = (byte)'n';
+            Smf.Open("mid", Smf.File(0, 480, new[] {
+                (0u, new byte[] { 0xF0, 5, 0x7E, 0x7F, 9, 1, 0xF7 }), (0u, name), (0u, new byte[] { 0x90, 60, 100 }),
+                (480u, new byte[] { 60, 0 }), (0u, new byte[] { 62, 100 }), (480u, new byte[] { 62, 0 }),
+                (0u, new byte[] { 64, 100 }), (480u, new byte[] { 64, 0 }), (0u, new byte[] { 65, 100 }), (480u, new byte[] { 65, 0 }) }),
+                out string text, out Color color);
+            Assert.Contains("tick:0 - F0 EXCLUSIVE_MSG_BEGIN value(len:5)=[0]126 [1]127 [2]9 [3]1 [4]247 ", text);
+            Assert.Contains("Track Name: " + new string('n', 200) + "\r\n", text);
+            Assert.Contains("track:0 tick:0 duration:480 note:60(C5) velocity = 100", text);
+            Assert.Contains("track:0 tick:480 duration:480 note:62(D5) velocity = 100", text);
+            Assert.Contains("track:0 tick:960 duration:480 note:64(E5) velocity = 100", text);
+            Assert.Contains("track:0 tick:1440 duration:480 note:65(F5) velocity = 100", text);
+            Assert.NotEqual(Color.Red, color);
+        }
+
+        [Fact]
         public void OpenFscFileDumpsItsNotes()
         {
             Smf.Open("fsc", Smf.Fsc(96, (0, 96, 60, 100), (96, 192, 67, 90)), out string text, out Color color);

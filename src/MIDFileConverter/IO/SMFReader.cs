@@ -52,6 +52,7 @@ namespace MIDFileConverter.IO {
 
 				int sp = pos;
 				uint ptick = 0;
+				uint rs = 0;
 				// Events are read until the consumed bytes reach the declared body length.
 				while(pos - sp < blen) {
 					DataSegment ds = new DataSegment();
@@ -60,16 +61,22 @@ namespace MIDFileConverter.IO {
 					if(pos < 0 || pos >= allLen) return ERROR_BROKEN_FILE;
 					tick += ptick;
 					ptick = tick;
-					MIDIStatus stat = MIDIStatus.whichData(unchecked((byte)tmp[pos++]));
+					uint sb = unchecked((byte)tmp[pos]);
+					// A data byte where a status is expected repeats the track's last channel status
+					// (running status) and is itself that event's first data byte.
+					if(sb >= 0x80 || rs == 0) pos++; else sb = rs;
+					if(sb >= 0x80 && sb < 0xF0) rs = sb;
+					MIDIStatus stat = MIDIStatus.whichData(sb);
 					ds.ticks = tick;
 					ds.status = stat;
 
 					if(stat == MIDIStatus.META_EVENT) {
 						if(allLen - pos < 2) return ERROR_BROKEN_FILE;
-						// A meta event needs at least a type byte and a 1-byte length.
+						// A meta event needs at least a type byte and its length, a variable-length
+						// quantity of one byte or more.
 						uint mtype = subuint(ref tmp, pos++, 1);
 						uint mt = MIDIData.whatMetaIs(mtype);
-						int mln = subint(ref tmp, pos++, 1);
+						int mln = (int)MIDIUtil.readDeltaTime(tmp, pos, out pos);
 						if(mln > allLen - pos) return ERROR_BROKEN_FILE;
 						// Unrecognised meta types are skipped by their length but keep no payload.
 						if(mt != uint.MaxValue) {
@@ -90,7 +97,9 @@ namespace MIDFileConverter.IO {
 					} else if(stat == null) {	/* Unknown Midi-Event */
 						continue;
 					} else {
-						// Other events carry the fixed data length defined by their status.
+						// A SysEx (F0, or F7) holds as many bytes as its length, a variable-length
+						// quantity, names; other events carry the fixed data length of their status.
+						if(stat == MIDIStatus.EXCLUSIVE_MSG_BEGIN || stat == MIDIStatus.EXCLUSIVE_MSG_END) stat.dataLength = (int)MIDIUtil.readDeltaTime(tmp, pos, out pos);
 						if(stat.dataLength < 0 || stat.dataLength > allLen - pos) return ERROR_BROKEN_FILE;
 						ds.setValue(tmp, pos, stat.dataLength);
 						pos += stat.dataLength;
