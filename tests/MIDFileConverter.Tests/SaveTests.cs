@@ -51,11 +51,16 @@ namespace MIDFileConverter.Tests
             Assert.Equal("Master Track", vsq.getTrack(0).trackName);
             TrackData voc = vsq.getTrack(1);
             Assert.Null(voc.trackName);
-            DataSegment firstCc = null;
-            for (int i = 0; i < voc.countOfSegments && firstCc == null; i++)
-                if (voc.getSegment(i).status == MIDIStatus.CONTROL_CHANGE) firstCc = voc.getSegment(i);
+            // The 12 control changes of the NRPN block and the end of track all stand at 7680.
+            DataSegment firstCc = null, lastCc = null;
+            for (int i = 0; i < voc.countOfSegments; i++)
+                if (voc.getSegment(i).status == MIDIStatus.CONTROL_CHANGE) { firstCc = firstCc ?? voc.getSegment(i); lastCc = voc.getSegment(i); }
             Assert.Equal(7680u, firstCc.ticks);
             Assert.Equal(0x63u, firstCc.status.substatus);
+            Assert.Equal(7680u, lastCc.ticks);
+            DataSegment eot = voc.getSegment(voc.countOfSegments - 1);
+            Assert.Equal(MIDIData.META_END_OF_TRACK, eot.status.substatus);
+            Assert.Equal(7680u, eot.ticks);
 
             string text = HeaderText(voc);
             Assert.StartsWith("[Common]\nVersion=DSB301\nName=\n", text);

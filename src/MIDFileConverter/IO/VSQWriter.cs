@@ -16,6 +16,7 @@ namespace MIDFileConverter.IO
     {
         const uint NOVL = 0xFFFFFFFF;
         private uint headdlt = 0;
+        private uint written = 0;
 
         public VSQWriter()
         {
@@ -64,9 +65,10 @@ namespace MIDFileConverter.IO
 
             VsqMetaTextBuilder vmtb = new VsqMetaTextBuilder();
             MakeVsqlHead vsqhead = vmtb.buildVsqHead(sd, targetTrack);
-            // headdlt must be read before storeVocDataTo runs, since every control event adds it
-            // to its delta time.
+            // headdlt must be read before storeVocDataTo runs, since the control block stands at
+            // headdlt + calcForVsq(tk); the events before it are at tick 0.
             headdlt = vmtb.getMaster().getHeadDelta();
+            written = 0;
 
 
             ArrayList notes = vsqTrack.getNotes();
@@ -103,7 +105,8 @@ namespace MIDFileConverter.IO
 
         /// <summary>
         /// Emits an NRPN-style sequence: CC 0x63 (MSB), 0x62 (LSB), 0x06 and 0x26 for data. Any
-        /// argument equal to NOVL is left out, and each event has its own delta.
+        /// argument equal to NOVL is left out. All stand at the block's tick, so only the first
+        /// event of the block carries a delta.
         /// </summary>
         private void storeVocDataTo(ref List<Byte> al, ScoreDataList sd, uint tk, uint nmsb, uint nlsb, uint dmsb, uint dlsb)
         {
@@ -111,24 +114,34 @@ namespace MIDFileConverter.IO
             {
                 // A byte count of -1 makes storeTo emit a minimal-length value rather than a fixed
                 // width.
-                storeTo(ref al, MIDIUtil.calcDeltaTime(headdlt + sd.calcForVsq(tk)), -1);
+                storeTo(ref al, MIDIUtil.calcDeltaTime(deltaTo(headdlt + sd.calcForVsq(tk))), -1);
                 storeTo(ref al, (MIDIStatus.CONTROL_CHANGE.statusByte << 16) | (0x63 << 8) + (uint)nmsb, 3);
             }
             if (nlsb != NOVL)
             {
-                storeTo(ref al, MIDIUtil.calcDeltaTime(headdlt + sd.calcForVsq(tk)), -1);
+                storeTo(ref al, MIDIUtil.calcDeltaTime(deltaTo(headdlt + sd.calcForVsq(tk))), -1);
                 storeTo(ref al, (MIDIStatus.CONTROL_CHANGE.statusByte << 16) | (0x62 << 8) + (uint)nlsb, 3);
             }
             if (dmsb != NOVL)
             {
-                storeTo(ref al, MIDIUtil.calcDeltaTime(headdlt + sd.calcForVsq(tk)), -1);
+                storeTo(ref al, MIDIUtil.calcDeltaTime(deltaTo(headdlt + sd.calcForVsq(tk))), -1);
                 storeTo(ref al, (MIDIStatus.CONTROL_CHANGE.statusByte << 16) | (0x06 << 8) + (uint)dmsb, 3);
             }
             if (dlsb != NOVL)
             {
-                storeTo(ref al, MIDIUtil.calcDeltaTime(headdlt + sd.calcForVsq(tk)), -1);
+                storeTo(ref al, MIDIUtil.calcDeltaTime(deltaTo(headdlt + sd.calcForVsq(tk))), -1);
                 storeTo(ref al, (MIDIStatus.CONTROL_CHANGE.statusByte << 16) | (0x26 << 8) + dlsb, 3);
             }
+        }
+
+        /// <summary>
+        /// The delta time from the last event written to tick, which becomes the last.
+        /// </summary>
+        private uint deltaTo(uint tick)
+        {
+            uint dlt = tick - written;
+            written = tick;
+            return dlt;
         }
 
         private void storeTo(ref List<Byte> al, ref List<Byte> tmp)
