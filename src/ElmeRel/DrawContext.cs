@@ -382,13 +382,15 @@ namespace ElmeRel {
 			cmat.Matrix44 = 1.0f;
 			ImageAttributes ia = new ImageAttributes();
 			ia.SetColorMatrix(cmat);
+			Image im = (Image)htSprites[name];
 			g.DrawImage(
-				(Image)htSprites[name] ,
+				im ,
 				rim ,
 				0 , 0 ,
-				sx2 - sx1 , sy2 - sy1 ,
+				im.Width , im.Height ,
 				GraphicsUnit.Pixel ,
 				ia);
+			ia.Dispose();
 		}
 
 		public void drawSprite(String name , int x , int y , float alpha) {
@@ -420,9 +422,10 @@ namespace ElmeRel {
 				(Image)bit ,
 				rim ,
 				0 , 0 ,
-				sx2 - sx1 , sy2 - sy1 ,
+				bit.Width , bit.Height ,
 				GraphicsUnit.Pixel ,
 				ia);
+			ia.Dispose();
 		}
 
 		public void drawSpriteToScreen(String name , int x , int y , float alpha) {
@@ -451,6 +454,7 @@ namespace ElmeRel {
 				bit.Width , bit.Height ,
 				GraphicsUnit.Pixel ,
 				ia);
+			ia.Dispose();
 		}
 
 		/// <summary>
@@ -472,14 +476,14 @@ namespace ElmeRel {
 		/// カメラ、モードをリセットするよ
 		/// </summary>
 		public void reset() {
+			fsclW = 1f;
+			fsclH = 1f;
 			camX = 0;
 			camY = 0;
 			camW = width;
 			camH = height;
 			maxX = width;
 			maxY = height;
-			fsclW = 1f;
-			fsclH = 1f;
 			bfixh = false;
 			bfixv = false;
 			expd = true;

@@ -405,6 +405,8 @@ namespace ElmeRel
             if (bmp == null || !drcon.hasGraphics()) { return; }
             if (nw > bmp.Width || nh > bmp.Height)
             {
+                drcon.disposeGraphics(false);
+                bmp.Dispose();
                 bmp = new Bitmap(nw, nh);
                 drcon.renewGraphics(Graphics.FromImage(bmp));
             }
@@ -537,8 +539,8 @@ namespace ElmeRel
 
             if (scaleChangeByWheel != null)
             {
-                if (vparam.wheelmode == WHEELSTATE.ZOOMH
-                    || vparam.wheelmode == WHEELSTATE.ZOOMV)
+                if (pe.Status == FreewayScreenActionEvent.ZOOMCHANGE_H
+                    || pe.Status == FreewayScreenActionEvent.ZOOMCHANGE_V)
                 {
                     scaleChangeByWheel(this, pe);
                 }

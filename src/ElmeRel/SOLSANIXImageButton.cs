@@ -132,6 +132,8 @@ namespace ElmeRel
             // Toggle state is never changed here; toggleChecked is set only through its property.
             this.state = OFF;
             init();
+            // The off image does not clear the face, so the pressed look is painted over first.
+            this.OnPaintBackground(new System.Windows.Forms.PaintEventArgs(gs, rc));
             this.OnPaint(new System.Windows.Forms.PaintEventArgs(gs, rc));
         }
 
