@@ -148,8 +148,9 @@ namespace MIDFileConverter {
             FileStream fs = null;
             try{
                 // OpenOrCreate creates an empty file when the name does not exist; the drag and
-                // drop paths check File.Exists before calling this.
-                fs = new FileStream(sFn, FileMode.OpenOrCreate);
+                // drop paths check File.Exists before calling this. Reading only, a read-only file
+                // opens too.
+                fs = new FileStream(sFn, FileMode.OpenOrCreate, FileAccess.Read);
                 // Any name not ending in the FSC extension goes to the SMF reader, so files of
                 // unknown type are parsed as SMF.
                 if(!sFn.ToLower().EndsWith(Properties.Resources.EXT_FSC)){
@@ -161,8 +162,9 @@ namespace MIDFileConverter {
                 this.Text = Properties.Resources.PRODUCT_NAME + " - " + sFn;
                 reportScore(sr.getScore());
             }catch(Exception e){
-                // After a failed read the text box stays hidden and cleared, and sr may already
-                // hold the new reader with a partial score.
+                // After a failed read the text box is shown again, cleared, and no score is kept.
+                sr = null;
+                this.textBox1.Visible = true;
                 throw e;
             }finally{
                 if(fs != null) fs.Close();

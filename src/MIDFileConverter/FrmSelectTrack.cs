@@ -173,9 +173,8 @@ namespace MIDFileConverter {
                                 MessageBox.Show( MIDFileConverter.Properties.Resources.MSG_WARN_NO_NOTES, MIDFileConverter.Properties.Resources.PRODUCT_NAME );
                                 return;
                         }
-                        // This tests Enabled, not Checked, on the check box, so this branch is the
-                        // one that runs.
-                        if ( this.checkBox1.Enabled ) {
+                        // With lyric entry off, every track's lyrics are cleared instead.
+                        if ( this.checkBox1.Checked ) {
                                 int phlen = td.getPhoneic().countOfChars();
                                 // More syllables than notes needs confirmation; answering No
                                 // cancels the save.

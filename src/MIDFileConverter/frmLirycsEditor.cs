@@ -632,7 +632,8 @@ namespace MIDFileConverter
 				if ( this.blSel[i] || this.currentPos == i ) sb.Append( pal.getKana( i ) );
 			}
 
-			System.Windows.Forms.Clipboard.SetText( sb.ToString() );
+			// SetText refuses an empty string; with no syllables the clipboard stays as it was.
+			if ( sb.Length > 0 ) System.Windows.Forms.Clipboard.SetText( sb.ToString() );
 		}
 
 		private void pasteFromClipboard()
@@ -684,6 +685,8 @@ namespace MIDFileConverter
 			// alIds maps combo positions to track indices, because tracks without notes are not
 			// listed.
 			this.currentTrack = (int)this.alIds[ this.comboBox1.SelectedIndex ];
+			// The current note stays, up to the last note of the new track.
+			this.currentPos = Math.Min( this.currentPos, this.sd.getTrack( this.currentTrack ).getNotes().Count - 1 );
 			this.restoreText();
 			this.freewayScreen1.requestRepaint();
 		}
@@ -797,8 +800,9 @@ namespace MIDFileConverter
 			if ( al.Count < 1 ) return;
 
 			MIDFileConverter.Data.SimpleNote sn = (MIDFileConverter.Data.SimpleNote)al[ nt ];
-			// The note's x is shifted by the header in screen units to compare it with the camera.
-			int tickr = (int)( sn.tick + freewayScreen1.DrawContext.convertToScreenPointX( headWidth ) );
+			// The note's x is shifted by the header in logical units, as painted, to compare it with
+			// the camera.
+			int tickr = (int)( sn.tick + freewayScreen1.DrawContext.convertToLogicalPointX( headWidth ) );
 
 			int vstart_x = freewayScreen1.DrawContext.convertToLogicalPointX( freewayScreen1.DrawContext.camX );
 			int vend_x   = freewayScreen1.DrawContext.convertToLogicalPointX( freewayScreen1.DrawContext.camW );

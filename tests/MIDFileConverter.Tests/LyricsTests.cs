@@ -9,11 +9,10 @@ namespace MIDFileConverter.Tests
 {
     public class LyricsTests
     {
-        // Three notes, 60, 62 and 64, of a beat each in the second track.
-        static readonly byte[] ThreeNotes = Smf.File(1, 480,
-            new[] { (0u, new byte[] { 0xFF, 0x51, 3, 0x07, 0xA1, 0x20 }) },
-            new[] { (0u, new byte[] { 0x90, 60, 100 }), (480u, new byte[] { 0x80, 60, 0 }), (0u, new byte[] { 0x90, 62, 100 }),
-                (480u, new byte[] { 0x80, 62, 0 }), (0u, new byte[] { 0x90, 64, 100 }), (480u, new byte[] { 0x80, 64, 0 }) });
+        // Three notes, 60, 62 and 64, of a beat each; ThreeNotes holds them in its second track.
+        static readonly (uint, byte[])[] ThreeNotesTrack = { (0u, new byte[] { 0x90, 60, 100 }), (480u, new byte[] { 0x80, 60, 0 }),
+            (0u, new byte[] { 0x90, 62, 100 }), (480u, new byte[] { 0x80, 62, 0 }), (0u, new byte[] { 0x90, 64, 100 }), (480u, new byte[] { 0x80, 64, 0 }) };
+        static readonly byte[] ThreeNotes = Smf.File(1, 480, new[] { (0u, new byte[] { 0xFF, 0x51, 3, 0x07, 0xA1, 0x20 }) }, ThreeNotesTrack);
 
         [Fact]
         public void SyllablesJoinSmallKanaAndDropBlanks()
@@ -70,6 +69,33 @@ namespace MIDFileConverter.Tests
 
             string text = Encoding.Default.GetString(new VsqMetaTextBuilder().buildAll(sd, picked));
             Assert.Contains("[h#0001]\nL0=\"か\",\"k a\",1.000000,0,0\n[h#0002]\nL0=\"しゃ\",\"S a\",1.000000,0,0\n[h#0003]\nL0=\"a\",\"a\",1.000000,0,0\n", text);
+
+            // Saved with lyric entry off, the track keeps no lyrics.
+            dlg = new FrmSelectTrack();
+            dlg.setTrackList(sd);
+            Smf.Call(dlg, "button1_Click", null, EventArgs.Empty);
+            Assert.Equal(0, sd.getTrack(1).getPhoneic().countOfChars());
+        }
+
+        [Fact]
+        public void LyricsEditorSwitchesTrackAndCopiesNoLyricsAsNothing()
+        {
+            var main = new Form1();
+            Smf.Call(main, "readMidFile", Smf.Save("mid", Smf.File(1, 480,
+                ThreeNotesTrack, new[] { (0u, new byte[] { 0x90, 67, 100 }), (480u, new byte[] { 0x80, 67, 0 }) })));
+            Clipboard.SetText("z");
+            Smf.WhileShown<FrmLirycsEditor>(() => Smf.Call(main, "Form1_KeyDown", null, new KeyEventArgs(Keys.I | Keys.Control)), ed =>
+            {
+                TextBox tb = Smf.Field<TextBox>(ed, "textBox1");
+                Smf.Call(ed, "textBox1_KeyUp", tb, new KeyEventArgs(Keys.End | Keys.Control));
+                // The second track has one note: it becomes the current one.
+                Smf.Field<ComboBox>(ed, "comboBox1").SelectedIndex = 1;
+                Smf.Call(ed, "textBox1_KeyUp", tb, new KeyEventArgs(Keys.Left | Keys.Control));
+                Smf.Call(ed, "freewayScreen1_KeyDown", null, new KeyEventArgs(Keys.C | Keys.Control));
+                Smf.Call(ed, "button2_Click", null, EventArgs.Empty);
+            });
+            Assert.Equal("z", Clipboard.GetText());
+            main.Dispose();
         }
 
         [Fact]

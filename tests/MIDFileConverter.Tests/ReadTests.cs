@@ -11,7 +11,7 @@ namespace MIDFileConverter.Tests
             new[] { (0u, new byte[] { 0xFF, 0x51, 3, 0x07, 0xA1, 0x20 }), (0u, new byte[] { 0xFF, 0x58, 4, 3, 2, 24, 8 }) },
             new[] {
                 (0u, new byte[] { 0xFF, 0x03, 6, (byte)'M', (byte)'e', (byte)'l', (byte)'o', (byte)'d', (byte)'y' }),
-                (0u, new byte[] { 0xB0, 11, 100 }),
+                (0u, new byte[] { 0xB0, 11, 100 }), (0u, new byte[] { 0xB0, 63, 5 }),
                 (0u, new byte[] { 0x90, 60, 100 }), (480u, new byte[] { 0x80, 60, 0 }),
                 // A note-on with velocity 0 ends a note; a rest of 20000 ticks takes a 3-byte delta.
                 (0u, new byte[] { 0x90, 62, 90 }), (240u, new byte[] { 0x90, 62, 0 }),
@@ -28,10 +28,21 @@ namespace MIDFileConverter.Tests
             Assert.Contains("track:1 tick:480 duration:240 note:62(D5) velocity = 90", text);
             Assert.Contains("track:1 tick:20720 duration:480 note:64(E5) velocity = 80", text);
             Assert.Contains("track:1 tick:0 - B0 CC#0B (CC_EXPRESSION_MSB) value(len:2)=[0]100 [1]0  (Dynamics)", text);
+            Assert.Contains("track:1 tick:0 - B0 CC#3F () value(len:2)=[0]5", text);
+            Assert.Equal(new[] { 125u, 126u, 127u }, new[] { MIDIData.whatModeIs(MIDIData.MODE_OMNI_MODEON), MIDIData.whatModeIs(MIDIData.MODE_MONO_MODEON), MIDIData.whatModeIs(MIDIData.MODE_POLY_MODEON) });
             Assert.NotEqual(Color.Red, color);
 
             Smf.Open("mid", Smf.File(0, 480, new[] { (0u, new byte[] { 0xB0, 7, 100 }) }), out _, out color);
             Assert.Equal(Color.Red, color);
+
+            // A file that may only be read, here one held open elsewhere for reading alone, opens.
+            string fn = Smf.Save("mid", Song);
+            using (new System.IO.FileStream(fn, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read))
+            using (var f = new Form1())
+            {
+                Smf.Call(f, "readMidFile", fn);
+                Assert.Contains("Track Name: Melody", Smf.Field<System.Windows.Forms.TextBox>(f, "textBox1").Text);
+            }
         }
 
         [Fact]
@@ -66,6 +77,17 @@ namespace MIDFileConverter.Tests
             Assert.Contains("track:0 tick:0 duration:95 note:60(C5) velocity = 100", text);
             Assert.Contains("track:0 tick:96 duration:191 note:67(G5) velocity = 90", text);
             Assert.NotEqual(Color.Red, color);
+
+            // A file cut short throws out of the read; the window shows its text box again and keeps no score.
+            byte[] cut = Smf.Fsc(96, (0, 96, 60, 100), (96, 192, 67, 90));
+            System.Array.Resize(ref cut, cut.Length - 10);
+            using (var f = new Form1())
+            {
+                f.Show();
+                Assert.ThrowsAny<System.Exception>(() => Smf.Call(f, "readMidFile", Smf.Save("fsc", cut)));
+                Assert.True(Smf.Field<System.Windows.Forms.TextBox>(f, "textBox1").Visible);
+                Assert.Null(Smf.Field<ScoreFileReader>(f, "sr"));
+            }
         }
 
         [Fact]
@@ -75,6 +97,9 @@ namespace MIDFileConverter.Tests
             using (var fs = new MemoryFile(Smf.Fsc(96))) Assert.Equal(ScoreFileReader.ERROR_NOT_MY_FILE, r.readAll(fs));
             byte[] cut = new byte[Song.Length - 4];
             System.Array.Copy(Song, cut, cut.Length);
+            using (var fs = new MemoryFile(cut)) Assert.Equal(ScoreFileReader.ERROR_BROKEN_FILE, new SMFReader().readAll(fs));
+            // The file ends inside a delta time.
+            cut = new byte[] { 0x4D, 0x54, 0x68, 0x64, 0, 0, 0, 6, 0, 0, 0, 1, 1, 0xE0, 0x4D, 0x54, 0x72, 0x6B, 0, 0, 0, 1, 0x81 };
             using (var fs = new MemoryFile(cut)) Assert.Equal(ScoreFileReader.ERROR_BROKEN_FILE, new SMFReader().readAll(fs));
         }
 

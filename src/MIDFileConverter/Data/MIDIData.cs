@@ -87,29 +87,29 @@ namespace MIDFileConverter.Data{
 		/** CC_PURPOSE4_LSB	*/
 		public const uint CC_PURPOSE4_LSB=51;
 		/** CC_PURPOSE5_LSB	*/
-		public const uint CC_PURPOSE5_LSB=51;
+		public const uint CC_PURPOSE5_LSB=52;
 		/** CC_PURPOSE6_LSB	*/
-		public const uint CC_PURPOSE6_LSB=52;
+		public const uint CC_PURPOSE6_LSB=53;
 		/** CC_PURPOSE7_LSB	*/
-		public const uint CC_PURPOSE7_LSB=53;
+		public const uint CC_PURPOSE7_LSB=54;
 		/** CC_PURPOSE8_LSB	*/
-		public const uint CC_PURPOSE8_LSB=54;
+		public const uint CC_PURPOSE8_LSB=55;
 		/** CC_PURPOSE9_LSB	*/
-		public const uint CC_PURPOSE9_LSB=55;
+		public const uint CC_PURPOSE9_LSB=56;
 		/** CC_PURPOSE10_LSB	*/
-		public const uint CC_PURPOSE10_LSB=56;
+		public const uint CC_PURPOSE10_LSB=57;
 		/** CC_PURPOSE11_LSB	*/
-		public const uint CC_PURPOSE11_LSB=57;
+		public const uint CC_PURPOSE11_LSB=58;
 		/** CC_PURPOSE12_LSB	*/
-		public const uint CC_PURPOSE12_LSB=58;
+		public const uint CC_PURPOSE12_LSB=59;
 		/** CC_PURPOSE13_LSB	*/
-		public const uint CC_PURPOSE13_LSB=59;
+		public const uint CC_PURPOSE13_LSB=60;
 		/** CC_PURPOSE14_LSB	*/
-		public const uint CC_PURPOSE14_LSB=60;
+		public const uint CC_PURPOSE14_LSB=61;
 		/** CC_PURPOSE15_LSB	*/
-		public const uint CC_PURPOSE15_LSB=61;
+		public const uint CC_PURPOSE15_LSB=62;
 		/** CC_PURPOSE16_LSB	*/
-		public const uint CC_PURPOSE16_LSB=62;
+		public const uint CC_PURPOSE16_LSB=63;
 		/** CC_FLAG_HOLD1	*/
 		public const uint CC_FLAG_HOLD1=64;
 		/** CC_FLAG_POLTAMENT	*/
@@ -181,11 +181,11 @@ namespace MIDFileConverter.Data{
 		/** MODE_OMNI_MODEOFF	*/
 		public const uint MODE_OMNI_MODEOFF=124;
 		/** MODE_OMNI_MODEON	*/
-		public const uint MODE_OMNI_MODEON=124;
+		public const uint MODE_OMNI_MODEON=125;
 		/** MODE_MONO_MODEON	*/
-		public const uint MODE_MONO_MODEON=124;
+		public const uint MODE_MONO_MODEON=126;
 		/** MODE_POLY_MODEON	*/
-		public const uint MODE_POLY_MODEON=124;
+		public const uint MODE_POLY_MODEON=127;
 		/** EX_NON_REALTIME_EXCLUSIVE	*/
 		public const uint EX_NON_REALTIME_EXCLUSIVE=126;
 		/** EX_REALTIME_UNIVERSAL_EXCLUSIVE	*/
@@ -286,7 +286,6 @@ namespace MIDFileConverter.Data{
 				alCc.Add(49u);
 				alCc.Add(50u);
 				alCc.Add(51u);
-				alCc.Add(51u);
 				alCc.Add(52u);
 				alCc.Add(53u);
 				alCc.Add(54u);
@@ -298,6 +297,7 @@ namespace MIDFileConverter.Data{
 				alCc.Add(60u);
 				alCc.Add(61u);
 				alCc.Add(62u);
+				alCc.Add(63u);
 				alCc.Add(64u);
 				alCc.Add(65u);
 				alCc.Add(66u);
@@ -329,8 +329,6 @@ namespace MIDFileConverter.Data{
 				alCc.Add(100u);
 				alCc.Add(101u);
 			}
-			// IndexOf returns the first match, so a value listed twice is still found and returns
-			// the same number.
 			int idx=alCc.IndexOf(c);
 			if(idx<0){
 				return UNKNOWN;
@@ -348,9 +346,9 @@ namespace MIDFileConverter.Data{
 				alMode.Add(122u);
 				alMode.Add(123u);
 				alMode.Add(124u);
-				alMode.Add(124u);
-				alMode.Add(124u);
-				alMode.Add(124u);
+				alMode.Add(125u);
+				alMode.Add(126u);
+				alMode.Add(127u);
 			}
 			int idx=alMode.IndexOf(c);
 			if(idx<0){

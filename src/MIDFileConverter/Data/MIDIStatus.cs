@@ -63,9 +63,10 @@ namespace MIDFileConverter.Data{
 			name=sNm;
 		}
 		/// <summary>
-		/// Returns a fresh copy of the matching shared status, or null if nothing matches. Matching
-		/// goes through ArrayList.IndexOf, so it depends on how equality between the boxed argument
-		/// and MIDIStatus entries resolves.
+		/// Returns a fresh copy of the matching shared status that holds st itself, so a channel
+		/// message keeps its channel, or null if nothing matches. Matching goes through
+		/// ArrayList.IndexOf, so it depends on how equality between the boxed argument and
+		/// MIDIStatus entries resolves.
 		/// </summary>
 		public static MIDIStatus whichData(uint st){
 			if(alList==null){
@@ -94,7 +95,9 @@ namespace MIDFileConverter.Data{
 			if(idx<0){
 				return null;
 			}
-			return((MIDIStatus)(alList[idx])).clone();
+			MIDIStatus ms=((MIDIStatus)(alList[idx])).clone();
+			ms.num=st;
+			return ms;
 		}
 		public uint statusByte{
 			get{

@@ -83,8 +83,8 @@ namespace MIDFileConverter.Util
             if (s == null || s.Length < 1) return null;
             int p = s.LastIndexOf("\\");
             if (p >= s.Length) return null;
-            if (p == -1) return s;
             int q = s.LastIndexOf(".");
+            if (p == -1 && q == -1) return s;
             // A dot that only appears in the directory part (q before p) leaves the file name
             // whole.
             return q<p?s.Substring(p+1):s.Substring(p+1,q-p-1);
@@ -96,9 +96,8 @@ namespace MIDFileConverter.Util
             for (int i = 0; i < s.Length; i++)
             {
                 char c = s[i];
-                // Keeps only characters above code 33, so space and '!' are dropped too, plus
-                // anything listed in EXCEPT.
-                if (c > 33 && EXCEPT.IndexOf(c) < 0) sb.Append(c);
+                // Keeps only characters above the space (code 32), less anything listed in EXCEPT.
+                if (c > 32 && EXCEPT.IndexOf(c) < 0) sb.Append(c);
             }
             return sb.ToString();
         }

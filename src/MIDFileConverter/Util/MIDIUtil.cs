@@ -106,7 +106,8 @@ namespace MIDFileConverter.Util {
         public static uint readDeltaTime(ArrayList al, int pos, out int newPos) {
             uint ret = 0x00;
             int p = pos;
-            for(uint i = 0; i < 4; i++) {
+            // A value cut off by the end of the data stops there, with newPos at the end.
+            for(uint i = 0; i < 4 && p < al.Count; i++) {
                 byte b = (byte)al[p++];
                 uint fil = (uint)(b & 0x7f);
                 // NOTE_OFF is 0x80, used here as the continuation bit; a byte without it ends the

@@ -104,7 +104,8 @@ namespace MIDFileConverter.Util{
 		void ICollection.CopyTo(Array array, int index) {
 			foreach (Object obj in ht.Keys) {
 				ArrayList al =( ArrayList)ht[obj];
-				array.CopyTo(al.ToArray(typeof(Object)) , index);
+				al.CopyTo(array , index);
+				index += al.Count;
 			}
 		}
 
